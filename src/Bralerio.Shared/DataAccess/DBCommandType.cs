@@ -1,0 +1,11 @@
+namespace Bralerio.Shared.DataAccess
+{
+	/// <summary>
+	/// How a command text is run
+	/// </summary>
+	public enum DBCommandType
+	{
+		Text,
+		StoredProcedure
+	}
+}
