@@ -268,7 +268,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 							strWhereQuery = strWhereQuery + " AND A.ProdID <> " + strICICIProdID;
 						if(strCategory.Trim() != "")
 							strWhereQuery = strWhereQuery + " AND G.ProdGrouID IN (" + strCategory + ")";
-						queryParameters.Append("SELECT DISTINCTROW 0 as [Select], A.ProdID as [LookUpID],IIF( M.ICICIProdID =" + strICICIProdID + " OR M.ProdID =" + strICICIProdID + ",true,false) AS IsAvailable ,A.ProdName AS LookupDescription ,");
+						string strIsAvailable = strICICIProdID.Trim() != "" ? "IIF( M.ICICIProdID =" + strICICIProdID + " OR M.ProdID =" + strICICIProdID + ",true,false)" : "false";
+						queryParameters.Append("SELECT DISTINCTROW 0 as [Select], A.ProdID as [LookUpID]," + strIsAvailable + " AS IsAvailable ,A.ProdName AS LookupDescription ,");
 						queryParameters.Append(" A.ProdShorName, B.InsuShorName AS InsuName ");
 						queryParameters.Append(" FROM (((UXProdMast AS A LEFT JOIN UXProdMapp AS M On A.ProdID =M.ProdID) ");
 						queryParameters.Append(" INNER JOIN UXInsuMast AS B ON A.InsuID=B.InsuID) ");
@@ -884,7 +885,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 								queryParameters.Append(" Select 0 as [Select], AgenId as LookUpID, AgenName,AgenShorName AS [LookUpDescription],'MI' as [Application],");
 								queryParameters.Append(" iif(isnull(I.InsuShorName),'All',I.InsuShorName) as [Insurer],UXAgenMast.IsDefault");
 								queryParameters.Append(" FROM UXAgenMast inner JOIN spGetFilteredInsurer I ON UXAgenMast.InsuID = I.InsuID");
-								queryParameters.Append(" Where UXAgenMast.InsuID in (" + strAgentInsurer + ") Order by IsDefault");
+								queryParameters.Append(" Where UXAgenMast.InsuID in (" + strAgentInsurer + ")");
 								queryParameters.Append(" Union ");
 								queryParameters.Append(" Select 0 as [Select], AgenId as LookUpID, AgenName,AgenShorName AS [LookUpDescription],'MI' as [Application],'All'  as [Insurer],UXAgenMast.IsDefault ");
 								queryParameters.Append(" FROM UXAgenMast Left JOIN UXInsuMast ON UXAgenMast.InsuID = UXInsuMast.InsuID Where UXAgenMast.InsuID in (0) Order by IsDefault ");
@@ -949,10 +950,10 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 						else
 						{
 							queryParameters.Append("SELECT  0 as [Select], PoliNumb as [LookUpID], PoliNumb AS [LookupDescription], MembFullName, InsuShorName, ProdShorName, InsuId ");
-							queryParameters.Append(" FROM  vwPolicyDetails WHERE (UnitLink =True)ORDER BY PoliNumb");
+							queryParameters.Append(" FROM  vwPolicyDetails WHERE (UnitLink =True)");
 							queryParameters.Append(" Union ");
 							queryParameters.Append("SELECT  0 as [Select], PoliNumb as [LookUpID], PoliNumb AS [LookupDescription], MembFullName, InsuShorName, ProdShorName, InsuId ");
-							queryParameters.Append(" FROM  vwLicPolicyDetails WHERE (UnitLink = True)");
+							queryParameters.Append(" FROM  vwLicPolicyDetails WHERE (UnitLink = True) ORDER BY PoliNumb");
 						}
 						break;
 					#endregion
