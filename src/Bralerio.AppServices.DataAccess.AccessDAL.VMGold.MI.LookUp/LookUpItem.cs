@@ -228,6 +228,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 					            queryParameters.Append(" SELECT 0 as [Select], A.ProdID as [LookUpID],A.ProdName AS LookupDescription ,A.ProdShorName, B.InsuName");
 					            queryParameters.Append(" FROM UXProdMast AS A INNER JOIN UXInsuMast AS B ON A.InsuID=B.InsuID");
 					        }
+					        if (strInsurerID.Trim() != "")
+					            queryParameters.Append(" WHERE B.InsuID IN (" + strInsurerID + ")");
 					        queryParameters.Append(" ORDER BY B.InsuID, A.ProdName ASC ,A.ProdShorName ASC ");
 					    }
 					    else
@@ -461,7 +463,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 							case MIUlipTransactionType.PP : //Premium Payment
 								intInsuId =                 Convert.ToInt16(parameters.Item("InsuID").Value);
 								intProdId =                 Convert.ToInt16(parameters.Item("ProdID").Value);
-								intPremDepoKey =            Convert.ToInt16(parameters.Item("PremDepoKey").Value);								
+								intPremDepoKey =            Convert.ToInt32(parameters.Item("PremDepoKey").Value);								
 								queryParameters.Append("Execute spLookUpInsuProdFundPremDepo " + intInsuId + "," + intProdId + "," + intPremDepoKey);
 								break;
 

@@ -53,7 +53,8 @@ namespace Bralerio.AppServices.DataAccess.Tests
 		{
 			Assert.Equal("101|ICICI Term;100|ICICI Wealth", Values(LookUpData(MILookUpType.PolicyProduct, "InsurerIDs", "1"), "LookUpID", "LookupDescription"));
 			Assert.Equal("102|HDFC", Values(LookUpData(MILookUpType.InsurerProduct, "InsurerIDs", "1,3", "ProductCategory", "6"), "LookUpID", "InsuName"));
-			Assert.Equal("102|HC", Values(LookUpData(MILookUpType.ULIPInsurerProduct, "InsurerIDs", "1", "ProductCategory", "1,6"), "LookUpID", "ProdShorName"));
+			Assert.Equal("102|HC", Values(LookUpData(MILookUpType.ULIPInsurerProduct, "InsurerIDs", "1,3", "ProductCategory", "1,6"), "LookUpID", "ProdShorName"));
+			Assert.Equal("100|IW", Values(LookUpData(MILookUpType.ULIPInsurerProduct, "InsurerIDs", "1", "ProductCategory", "1"), "LookUpID", "ProdShorName"));
 			Assert.Equal("101|7A|7;100|12|12", Values(LookUpData(MILookUpType.InsurerProductCode, "InsurerIDs", "1"), "LookUpID", "ProdCode", "PlanID"));
 			Assert.Equal("101|1", Values(LookUpData(MILookUpType.InsurerProductName, "SelectedInsurer", "1", "ICICIProdID", "100", "ProductCategory", "",
 				"IsLifeSelected", true, "IsHealthSelected", false), "LookUpID", "IsAvailable"));

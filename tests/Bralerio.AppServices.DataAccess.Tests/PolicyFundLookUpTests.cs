@@ -48,6 +48,8 @@ namespace Bralerio.AppServices.DataAccess.Tests
 		{
 			Assert.Equal("2|10;1|50", Values(LookUpData(MILookUpType.ULIPParameters, "TranTypeID", MIUlipTransactionType.PP, "InsuID", 1, "ProdID", 100,
 				"PremDepoKey", 501), "LookUpID", "Units"));
+			Assert.Equal("2|;1|", Values(LookUpData(MILookUpType.ULIPParameters, "TranTypeID", MIUlipTransactionType.PP, "InsuID", 1, "ProdID", 100,
+				"PremDepoKey", 40000), "LookUpID", "Units"));
 			foreach(MIUlipTransactionType tranType in new MIUlipTransactionType[] {MIUlipTransactionType.FP, MIUlipTransactionType.FA, MIUlipTransactionType.SC, MIUlipTransactionType.PW})
 				Assert.Equal("2|ICICI Debt Fund;1|ICICI Equity Fund", Values(LookUpData(MILookUpType.ULIPParameters, "TranTypeID", tranType, "InsuID", 1, "ProdID", 100),
 					"LookUpID", "LookupDescription"));
