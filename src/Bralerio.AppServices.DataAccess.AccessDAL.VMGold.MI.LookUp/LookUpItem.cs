@@ -426,14 +426,14 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 						{
 							if(parameters.Count == 2)
 							{
-								string strProdIds1 = Convert.ToString(parameters.Item("ProdID").Value);
+								string strProdIds = Convert.ToString(parameters.Item("ProdID").Value);
 
-								if(strProdIds1 != "")
+								if(strProdIds != "")
 								{
 									queryParameters.Append(" SELECT 0 AS [Select],UXFundMast.FundID as [LookUpID],UXProdMast.ProdID,UXFundMast.FundName as [LookUpDescription],UXProdMast.ProdName,SXCombDeta.ListFielText AS [FundCategory]");
 									queryParameters.Append(" FROM UXProdMast INNER JOIN ((UXFundMast INNER JOIN SXCombDeta ON UXFundMast.FundCate = SXCombDeta.BounColuText)");
 									queryParameters.Append(" INNER JOIN UXProdFundMapp ON UXFundMast.FundID = UXProdFundMapp.FundID) ON UXProdMast.ProdID = UXProdFundMapp.ProdID");
-									queryParameters.Append(" Where CombID = 97 and UXProdMast.ProdID In (" + strProdIds1 + ")");
+									queryParameters.Append(" Where CombID = 97 and UXProdMast.ProdID In (" + strProdIds + ")");
 									queryParameters.Append(" order by SXCombDeta.ListFielText, UXProdMast.ProdName");
 								}
 								else
@@ -1081,17 +1081,17 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 
 				#region FundCategoryType
 				case MILookUpType.FundCategory:
-					DataTable dataTable7 = returnData.Clone();
+					DataTable fundCategoryTable = returnData.Clone();
 
-					dataTable7.Columns["Select"].DataType = typeof(Boolean);
+					fundCategoryTable.Columns["Select"].DataType = typeof(Boolean);
 					
-						dataTable7.Rows.Add(new object[] {false, "", "All"});
+						fundCategoryTable.Rows.Add(new object[] {false, "", "All"});
 				
 					for (int i=0; i < returnData.Rows.Count; i++)
 					{
-						dataTable7.ImportRow(returnData.Rows[i]);
+						fundCategoryTable.ImportRow(returnData.Rows[i]);
 					}
-					return dataTable7;
+					return fundCategoryTable;
 				#endregion 
 			}
                 return returnData;
