@@ -859,7 +859,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 
 					#region UXAgenMast
 					case MILookUpType.AgenLookUp:
-						string strAgentInsurer = Convert.ToString(parameters.Item("Insurer").Value.ToString());
+						string strAgentInsurer = parameters.Item("Insurer").Value.ToString();
 						Boolean agentShowLic = Convert.ToBoolean(parameters.Item("ShowLic").Value.ToString());
 						if(strAgentInsurer == null || strAgentInsurer == "")
 						{
@@ -923,7 +923,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.MI
 
 					#region UXInsuMast
 					case MILookUpType.AgentInsuMast:
-						string strInsuCode = Convert.ToString(parameters.Item("Insurer").Value.ToString());
+						string strInsuCode = parameters.Item("Insurer").Value.ToString();
 						if(strInsuCode == null || strInsuCode.Trim() == "")
 						{
 							queryParameters.Append(" SELECT 0 AS [Select], A.AgenId AS LookUpID, A.AgenName,A.AgenShorName AS [LookUpDescription],");
