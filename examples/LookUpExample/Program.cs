@@ -11,7 +11,7 @@ using Microsoft.Data.Sqlite;
 namespace LookUpExample
 {
 	/// <summary>
-	/// The start: runs one lookup the way the calling program does, on the Jet stand-in
+	/// Runs one lookup the way the calling program does, on the Jet stand-in
 	/// </summary>
 	public class Program
 	{
